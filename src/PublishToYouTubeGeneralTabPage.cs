@@ -1,0 +1,543 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Media;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Runtime.Versioning;
+using System.Windows.Forms;
+
+namespace PPT2VideoUI
+{
+	public class PublishToYouTubeGeneralTabPage : UserControl
+	{
+		private EventHandler youTubeSignInRequestedHandler;
+
+		private EventHandler youTubeSignOutRequestedHandler;
+
+		private EventHandler videoProfilesConfigurationRequestHandler;
+
+		private Label YouTubeAccountLabel;
+
+		private GroupBox SlideRangeGroupBox;
+
+		private RadioButton SelectedSlidesRadioButton;
+
+		private RadioButton AllSlidesRadioButton;
+
+		private Button YouTubeVideoProfileConfigureButton;
+
+		private ComboBox YouTubeVideoProfileComboBox;
+
+		private Label YouTubeVideoProfileLabel;
+
+		private LinkLabel YouTubeSignInLinkLabel;
+
+		private Label SecondsLabel;
+
+		private Label YouTubeVideoInfoTitleLabel;
+
+		private TextBox YouTubeVideoInfoTitleTextBox;
+
+		private Label YouTubeVideoInfoDescrLabel;
+
+		private TextBox YouTubeVideoInfoDescrEditBox;
+
+		private Label YouTubeVideoInfoCategoryLabel;
+
+		private ComboBox YouTubeVideoInfoCategoryComboBox;
+
+		private Label YouTubeVideoInfoPrivacyLabel;
+
+		private ComboBox YouTubeVideoInfoPrivacyComboBox;
+
+		private GroupBox YouTubeVideoInfoGroupBox;
+
+		private Label YouTubeAccountNameLabel;
+
+		private PictureBox YouTubeAccountPictureBox;
+
+		private Panel YouTubeAccountPanel;
+
+		private PlaybackOptionsControl playbackOptions;
+
+		private SizeF _controlScaleFactors;
+
+		private LinkLabel YouTubeSignOutLinkLabel;
+
+		private Container components;
+
+		public event EventHandler YouTubeSignInRequested
+		{
+			// The accessors lock the instance so that concurrent add and remove calls cannot lose
+			// a handler.
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				youTubeSignInRequestedHandler = (EventHandler)Delegate.Combine(youTubeSignInRequestedHandler, value);
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				youTubeSignInRequestedHandler = (EventHandler)Delegate.Remove(youTubeSignInRequestedHandler, value);
+			}
+		}
+
+		public event EventHandler YouTubeSignOutRequested
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				youTubeSignOutRequestedHandler = (EventHandler)Delegate.Combine(youTubeSignOutRequestedHandler, value);
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				youTubeSignOutRequestedHandler = (EventHandler)Delegate.Remove(youTubeSignOutRequestedHandler, value);
+			}
+		}
+
+		public event EventHandler VideoProfilesConfigurationRequest
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				videoProfilesConfigurationRequestHandler = (EventHandler)Delegate.Combine(videoProfilesConfigurationRequestHandler, value);
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				videoProfilesConfigurationRequestHandler = (EventHandler)Delegate.Remove(videoProfilesConfigurationRequestHandler, value);
+			}
+		}
+
+		[SpecialName]
+		protected void raise_YouTubeSignInRequested(object value0, EventArgs value1)
+		{
+			// Copies the delegate to a local first, so a handler removed on another thread between
+			// the check and the call cannot cause a null call.
+			EventHandler eventHandler = youTubeSignInRequestedHandler;
+			if (eventHandler != null)
+			{
+				eventHandler(value0, value1);
+			}
+		}
+
+		[SpecialName]
+		protected void raise_YouTubeSignOutRequested(object value0, EventArgs value1)
+		{
+			EventHandler eventHandler = youTubeSignOutRequestedHandler;
+			if (eventHandler != null)
+			{
+				eventHandler(value0, value1);
+			}
+		}
+
+		[SpecialName]
+		protected void raise_VideoProfilesConfigurationRequest(object value0, EventArgs value1)
+		{
+			EventHandler eventHandler = videoProfilesConfigurationRequestHandler;
+			if (eventHandler != null)
+			{
+				eventHandler(value0, value1);
+			}
+		}
+
+		private void DisposeComponents()
+		{
+			Container container = components;
+			if (container != null)
+			{
+				container.Dispose();
+			}
+		}
+
+		/// <summary>
+		/// Records the factor the page was last scaled by, which its layout code can read.
+		/// </summary>
+		protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+		{
+			_controlScaleFactors = factor;
+			base.ScaleControl(factor, specified);
+		}
+
+		private void InitializeComponent()
+		{
+			YouTubeAccountLabel = new Label();
+			SecondsLabel = new Label();
+			SlideRangeGroupBox = new GroupBox();
+			SelectedSlidesRadioButton = new RadioButton();
+			AllSlidesRadioButton = new RadioButton();
+			YouTubeVideoProfileConfigureButton = new Button();
+			YouTubeVideoProfileComboBox = new ComboBox();
+			YouTubeVideoProfileLabel = new Label();
+			YouTubeSignInLinkLabel = new LinkLabel();
+			YouTubeVideoInfoTitleLabel = new Label();
+			YouTubeVideoInfoTitleTextBox = new TextBox();
+			YouTubeVideoInfoDescrLabel = new Label();
+			YouTubeVideoInfoDescrEditBox = new TextBox();
+			YouTubeVideoInfoCategoryLabel = new Label();
+			YouTubeVideoInfoCategoryComboBox = new ComboBox();
+			YouTubeVideoInfoPrivacyLabel = new Label();
+			YouTubeVideoInfoPrivacyComboBox = new ComboBox();
+			YouTubeVideoInfoGroupBox = new GroupBox();
+			YouTubeAccountNameLabel = new Label();
+			YouTubeAccountPictureBox = new PictureBox();
+			YouTubeAccountPanel = new Panel();
+			YouTubeSignOutLinkLabel = new LinkLabel();
+			SlideRangeGroupBox.SuspendLayout();
+			YouTubeVideoInfoGroupBox.SuspendLayout();
+			((ISupportInitialize)YouTubeAccountPictureBox).BeginInit();
+			YouTubeAccountPanel.SuspendLayout();
+			SuspendLayout();
+			YouTubeAccountLabel.AutoSize = true;
+			Point location = new Point(11, 16);
+			YouTubeAccountLabel.Location = location;
+			YouTubeAccountLabel.Name = "YouTubeAccountLabel";
+			Size size = new Size(50, 13);
+			YouTubeAccountLabel.Size = size;
+			YouTubeAccountLabel.TabIndex = 20;
+			YouTubeAccountLabel.Text = "Account:";
+			Point location2 = new Point(0, 0);
+			SecondsLabel.Location = location2;
+			SecondsLabel.Name = "SecondsLabel";
+			Size size2 = new Size(100, 23);
+			SecondsLabel.Size = size2;
+			SecondsLabel.TabIndex = 0;
+			SlideRangeGroupBox.Controls.Add(SelectedSlidesRadioButton);
+			SlideRangeGroupBox.Controls.Add(AllSlidesRadioButton);
+			Point location3 = new Point(14, 287);
+			SlideRangeGroupBox.Location = location3;
+			SlideRangeGroupBox.Name = "SlideRangeGroupBox";
+			Size size3 = new Size(197, 73);
+			SlideRangeGroupBox.Size = size3;
+			SlideRangeGroupBox.TabIndex = 60;
+			SlideRangeGroupBox.TabStop = false;
+			SlideRangeGroupBox.Text = "Slide Range";
+			SelectedSlidesRadioButton.AutoSize = true;
+			Point location4 = new Point(12, 43);
+			SelectedSlidesRadioButton.Location = location4;
+			SelectedSlidesRadioButton.Name = "SelectedSlidesRadioButton";
+			Size size4 = new Size(140, 17);
+			SelectedSlidesRadioButton.Size = size4;
+			SelectedSlidesRadioButton.TabIndex = 1;
+			SelectedSlidesRadioButton.Text = "Selected slides (0 slides)";
+			SelectedSlidesRadioButton.UseVisualStyleBackColor = true;
+			AllSlidesRadioButton.AutoSize = true;
+			AllSlidesRadioButton.Checked = true;
+			Point location5 = new Point(12, 18);
+			AllSlidesRadioButton.Location = location5;
+			AllSlidesRadioButton.Name = "AllSlidesRadioButton";
+			Size size5 = new Size(65, 17);
+			AllSlidesRadioButton.Size = size5;
+			AllSlidesRadioButton.TabIndex = 0;
+			AllSlidesRadioButton.TabStop = true;
+			AllSlidesRadioButton.Text = "All slides";
+			AllSlidesRadioButton.UseVisualStyleBackColor = true;
+			Point location6 = new Point(389, 47);
+			YouTubeVideoProfileConfigureButton.Location = location6;
+			YouTubeVideoProfileConfigureButton.Name = "YouTubeVideoProfileConfigureButton";
+			Size size6 = new Size(86, 23);
+			YouTubeVideoProfileConfigureButton.Size = size6;
+			YouTubeVideoProfileConfigureButton.TabIndex = 40;
+			YouTubeVideoProfileConfigureButton.Text = "Configure...";
+			YouTubeVideoProfileConfigureButton.UseVisualStyleBackColor = true;
+			YouTubeVideoProfileConfigureButton.Click += YouTubeVideoProfileConfigureButton_Click;
+			YouTubeVideoProfileComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+			YouTubeVideoProfileComboBox.FormattingEnabled = true;
+			Point location7 = new Point(90, 48);
+			YouTubeVideoProfileComboBox.Location = location7;
+			YouTubeVideoProfileComboBox.Name = "YouTubeVideoProfileComboBox";
+			Size size7 = new Size(292, 21);
+			YouTubeVideoProfileComboBox.Size = size7;
+			YouTubeVideoProfileComboBox.TabIndex = 30;
+			YouTubeVideoProfileLabel.AutoSize = true;
+			Point location8 = new Point(11, 51);
+			YouTubeVideoProfileLabel.Location = location8;
+			YouTubeVideoProfileLabel.Name = "YouTubeVideoProfileLabel";
+			Size size8 = new Size(68, 13);
+			YouTubeVideoProfileLabel.Size = size8;
+			YouTubeVideoProfileLabel.TabIndex = 14;
+			YouTubeVideoProfileLabel.Text = "Video profile:";
+			YouTubeSignInLinkLabel.AutoSize = true;
+			YouTubeSignInLinkLabel.LinkBehavior = LinkBehavior.HoverUnderline;
+			Point location9 = new Point(87, 16);
+			YouTubeSignInLinkLabel.Location = location9;
+			YouTubeSignInLinkLabel.Name = "YouTubeSignInLinkLabel";
+			Size size9 = new Size(40, 13);
+			YouTubeSignInLinkLabel.Size = size9;
+			YouTubeSignInLinkLabel.TabIndex = 10;
+			YouTubeSignInLinkLabel.TabStop = true;
+			YouTubeSignInLinkLabel.Text = "Sign In";
+			YouTubeSignInLinkLabel.LinkClicked += _YouTubeSignInOutLinkLabel_LinkClicked;
+			YouTubeSignInLinkLabel.PreviewKeyDown += _YouTubeSignInOutLinkLabel_PreviewKeyDown;
+			YouTubeVideoInfoTitleLabel.AutoSize = true;
+			Point location10 = new Point(8, 24);
+			YouTubeVideoInfoTitleLabel.Location = location10;
+			YouTubeVideoInfoTitleLabel.Name = "YouTubeVideoInfoTitleLabel";
+			Size size10 = new Size(30, 13);
+			YouTubeVideoInfoTitleLabel.Size = size10;
+			YouTubeVideoInfoTitleLabel.TabIndex = 0;
+			YouTubeVideoInfoTitleLabel.Text = "Title:";
+			Point location11 = new Point(75, 21);
+			YouTubeVideoInfoTitleTextBox.Location = location11;
+			YouTubeVideoInfoTitleTextBox.MaxLength = 100;
+			YouTubeVideoInfoTitleTextBox.Name = "YouTubeVideoInfoTitleTextBox";
+			Size size11 = new Size(466, 20);
+			YouTubeVideoInfoTitleTextBox.Size = size11;
+			YouTubeVideoInfoTitleTextBox.TabIndex = 10;
+			YouTubeVideoInfoTitleTextBox.KeyPress += _YouTubeTitleAndDescrEditBox_KeyPress;
+			YouTubeVideoInfoDescrLabel.AutoSize = true;
+			Point location12 = new Point(8, 55);
+			YouTubeVideoInfoDescrLabel.Location = location12;
+			YouTubeVideoInfoDescrLabel.Name = "YouTubeVideoInfoDescrLabel";
+			Size size12 = new Size(63, 13);
+			YouTubeVideoInfoDescrLabel.Size = size12;
+			YouTubeVideoInfoDescrLabel.TabIndex = 8;
+			YouTubeVideoInfoDescrLabel.Text = "Description:";
+			YouTubeVideoInfoDescrEditBox.AcceptsReturn = true;
+			Point location13 = new Point(75, 52);
+			YouTubeVideoInfoDescrEditBox.Location = location13;
+			YouTubeVideoInfoDescrEditBox.MaxLength = 5000;
+			YouTubeVideoInfoDescrEditBox.Multiline = true;
+			YouTubeVideoInfoDescrEditBox.Name = "YouTubeVideoInfoDescrEditBox";
+			YouTubeVideoInfoDescrEditBox.ScrollBars = ScrollBars.Vertical;
+			Size size13 = new Size(466, 72);
+			YouTubeVideoInfoDescrEditBox.Size = size13;
+			YouTubeVideoInfoDescrEditBox.TabIndex = 20;
+			YouTubeVideoInfoDescrEditBox.KeyPress += _YouTubeTitleAndDescrEditBox_KeyPress;
+			YouTubeVideoInfoCategoryLabel.AutoSize = true;
+			Point location14 = new Point(9, 138);
+			YouTubeVideoInfoCategoryLabel.Location = location14;
+			YouTubeVideoInfoCategoryLabel.Name = "YouTubeVideoInfoCategoryLabel";
+			Size size14 = new Size(52, 13);
+			YouTubeVideoInfoCategoryLabel.Size = size14;
+			YouTubeVideoInfoCategoryLabel.TabIndex = 10;
+			YouTubeVideoInfoCategoryLabel.Text = "Category:";
+			Color window = SystemColors.Window;
+			YouTubeVideoInfoCategoryComboBox.BackColor = window;
+			YouTubeVideoInfoCategoryComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+			YouTubeVideoInfoCategoryComboBox.FormattingEnabled = true;
+			Point location15 = new Point(75, 135);
+			YouTubeVideoInfoCategoryComboBox.Location = location15;
+			YouTubeVideoInfoCategoryComboBox.Name = "YouTubeVideoInfoCategoryComboBox";
+			Size size15 = new Size(250, 21);
+			YouTubeVideoInfoCategoryComboBox.Size = size15;
+			YouTubeVideoInfoCategoryComboBox.TabIndex = 30;
+			YouTubeVideoInfoPrivacyLabel.AutoSize = true;
+			Point location16 = new Point(9, 171);
+			YouTubeVideoInfoPrivacyLabel.Location = location16;
+			YouTubeVideoInfoPrivacyLabel.Name = "YouTubeVideoInfoPrivacyLabel";
+			Size size16 = new Size(60, 13);
+			YouTubeVideoInfoPrivacyLabel.Size = size16;
+			YouTubeVideoInfoPrivacyLabel.TabIndex = 12;
+			YouTubeVideoInfoPrivacyLabel.Text = "Permission:";
+			Color window2 = SystemColors.Window;
+			YouTubeVideoInfoPrivacyComboBox.BackColor = window2;
+			YouTubeVideoInfoPrivacyComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+			YouTubeVideoInfoPrivacyComboBox.FormattingEnabled = true;
+			Point location17 = new Point(75, 167);
+			YouTubeVideoInfoPrivacyComboBox.Location = location17;
+			YouTubeVideoInfoPrivacyComboBox.Name = "YouTubeVideoInfoPrivacyComboBox";
+			Size size17 = new Size(250, 21);
+			YouTubeVideoInfoPrivacyComboBox.Size = size17;
+			YouTubeVideoInfoPrivacyComboBox.TabIndex = 40;
+			YouTubeVideoInfoGroupBox.Controls.Add(YouTubeVideoInfoPrivacyComboBox);
+			YouTubeVideoInfoGroupBox.Controls.Add(YouTubeVideoInfoPrivacyLabel);
+			YouTubeVideoInfoGroupBox.Controls.Add(YouTubeVideoInfoCategoryComboBox);
+			YouTubeVideoInfoGroupBox.Controls.Add(YouTubeVideoInfoCategoryLabel);
+			YouTubeVideoInfoGroupBox.Controls.Add(YouTubeVideoInfoDescrEditBox);
+			YouTubeVideoInfoGroupBox.Controls.Add(YouTubeVideoInfoDescrLabel);
+			YouTubeVideoInfoGroupBox.Controls.Add(YouTubeVideoInfoTitleTextBox);
+			YouTubeVideoInfoGroupBox.Controls.Add(YouTubeVideoInfoTitleLabel);
+			Point location18 = new Point(15, 77);
+			YouTubeVideoInfoGroupBox.Location = location18;
+			YouTubeVideoInfoGroupBox.Name = "YouTubeVideoInfoGroupBox";
+			Size size18 = new Size(553, 201);
+			YouTubeVideoInfoGroupBox.Size = size18;
+			YouTubeVideoInfoGroupBox.TabIndex = 50;
+			YouTubeVideoInfoGroupBox.TabStop = false;
+			YouTubeVideoInfoGroupBox.Text = "Video Information";
+			YouTubeAccountNameLabel.AutoEllipsis = true;
+			Color transparent = Color.Transparent;
+			YouTubeAccountNameLabel.BackColor = transparent;
+			Point location19 = new Point(33, 7);
+			YouTubeAccountNameLabel.Location = location19;
+			YouTubeAccountNameLabel.Name = "YouTubeAccountNameLabel";
+			Size size19 = new Size(378, 13);
+			YouTubeAccountNameLabel.Size = size19;
+			YouTubeAccountNameLabel.TabIndex = 0;
+			YouTubeAccountNameLabel.Text = "Test String";
+			YouTubeAccountNameLabel.TextChanged += _YouTubeAccountNameLabel_TextChanged;
+			YouTubeAccountPictureBox.BorderStyle = BorderStyle.FixedSingle;
+			Point location20 = new Point(0, 0);
+			YouTubeAccountPictureBox.Location = location20;
+			YouTubeAccountPictureBox.Name = "YouTubeAccountPictureBox";
+			Size size20 = new Size(27, 27);
+			YouTubeAccountPictureBox.Size = size20;
+			YouTubeAccountPictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
+			YouTubeAccountPictureBox.TabIndex = 13;
+			YouTubeAccountPictureBox.TabStop = false;
+			YouTubeAccountPictureBox.Visible = false;
+			YouTubeAccountPanel.Controls.Add(YouTubeSignOutLinkLabel);
+			YouTubeAccountPanel.Controls.Add(YouTubeAccountPictureBox);
+			YouTubeAccountPanel.Controls.Add(YouTubeAccountNameLabel);
+			Point location21 = new Point(90, 9);
+			YouTubeAccountPanel.Location = location21;
+			YouTubeAccountPanel.Name = "YouTubeAccountPanel";
+			Size size21 = new Size(478, 27);
+			YouTubeAccountPanel.Size = size21;
+			YouTubeAccountPanel.TabIndex = 21;
+			YouTubeSignOutLinkLabel.AutoSize = true;
+			YouTubeSignOutLinkLabel.LinkBehavior = LinkBehavior.HoverUnderline;
+			Point location22 = new Point(252, 7);
+			YouTubeSignOutLinkLabel.Location = location22;
+			YouTubeSignOutLinkLabel.Name = "YouTubeSignOutLinkLabel";
+			Size size22 = new Size(48, 13);
+			YouTubeSignOutLinkLabel.Size = size22;
+			YouTubeSignOutLinkLabel.TabIndex = 21;
+			YouTubeSignOutLinkLabel.TabStop = true;
+			YouTubeSignOutLinkLabel.Text = "Sign Out";
+			YouTubeSignOutLinkLabel.Visible = false;
+			YouTubeSignOutLinkLabel.LinkClicked += _YouTubeSignInOutLinkLabel_LinkClicked;
+			YouTubeSignOutLinkLabel.PreviewKeyDown += _YouTubeSignInOutLinkLabel_PreviewKeyDown;
+			SizeF autoScaleDimensions = new SizeF(6f, 13f);
+			AutoScaleDimensions = autoScaleDimensions;
+			base.AutoScaleMode = AutoScaleMode.Font;
+			Color transparent2 = Color.Transparent;
+			BackColor = transparent2;
+			base.Controls.Add(YouTubeSignInLinkLabel);
+			base.Controls.Add(YouTubeAccountLabel);
+			base.Controls.Add(SlideRangeGroupBox);
+			base.Controls.Add(YouTubeVideoInfoGroupBox);
+			base.Controls.Add(YouTubeVideoProfileConfigureButton);
+			base.Controls.Add(YouTubeVideoProfileComboBox);
+			base.Controls.Add(YouTubeVideoProfileLabel);
+			base.Controls.Add(YouTubeAccountPanel);
+			base.Name = "PublishToYouTubeGeneralTabPage";
+			Size size23 = new Size(582, 401);
+			base.Size = size23;
+			ParentChanged += _PublishToYouTubeGeneralTabPage_ParentChanged;
+			SlideRangeGroupBox.ResumeLayout(performLayout: false);
+			SlideRangeGroupBox.PerformLayout();
+			YouTubeVideoInfoGroupBox.ResumeLayout(performLayout: false);
+			YouTubeVideoInfoGroupBox.PerformLayout();
+			((ISupportInitialize)YouTubeAccountPictureBox).EndInit();
+			YouTubeAccountPanel.ResumeLayout(performLayout: false);
+			YouTubeAccountPanel.PerformLayout();
+			ResumeLayout(performLayout: false);
+			PerformLayout();
+		}
+
+		private void YouTubeVideoProfileConfigureButton_Click(object sender, EventArgs e)
+		{
+			raise_VideoProfilesConfigurationRequest(this, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// Both link labels share this handler. Any sender other than the sign-in link is treated
+		/// as sign-out.
+		/// </summary>
+		private void _YouTubeSignInOutLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs args)
+		{
+			if (sender == YouTubeSignInLinkLabel)
+			{
+				raise_YouTubeSignInRequested(this, EventArgs.Empty);
+			}
+			else
+			{
+				raise_YouTubeSignOutRequested(this, EventArgs.Empty);
+			}
+		}
+
+		/// <summary>
+		/// Keeps the Sign Out link just right of the visible account name. The width is measured
+		/// with ellipsis trimming inside the label's width less 4 pixels, so a long name stops at
+		/// the label's edge instead of pushing the link further out.
+		/// </summary>
+		private void _YouTubeAccountNameLabel_TextChanged(object sender, EventArgs e)
+		{
+			// The Graphics object from CreateGraphics is never disposed in this method.
+			Graphics graphics = YouTubeAccountNameLabel.CreateGraphics();
+			graphics.PageUnit = GraphicsUnit.Pixel;
+			SizeF layoutArea = new SizeF(YouTubeAccountNameLabel.Width - 4, YouTubeAccountNameLabel.Height);
+			StringFormat genericTypographic = StringFormat.GenericTypographic;
+			genericTypographic.Trimming = StringTrimming.EllipsisCharacter;
+			SizeF sizeF = graphics.MeasureString(YouTubeAccountNameLabel.Text, YouTubeAccountNameLabel.Font, layoutArea, genericTypographic);
+			int textWidth = (int)sizeF.Width;
+			// The link sits 24 pixels past the measured text. For example, a name measuring 120
+			// pixels puts the link 144 pixels right of the label's left edge, on the same row.
+			Point offset = new Point(textWidth + 24, 0);
+			Point location = YouTubeAccountNameLabel.Location;
+			location.X += offset.X;
+			location.Y += offset.Y;
+			YouTubeSignOutLinkLabel.Location = location;
+		}
+
+		/// <summary>
+		/// Runs whenever the parent changes, so playbackOptions must already exist by then.
+		/// ParentForm can be null once the page is detached.
+		/// </summary>
+		private void _PublishToYouTubeGeneralTabPage_ParentChanged(object sender, EventArgs e)
+		{
+			playbackOptions.SetParentForm(ParentForm);
+		}
+
+		/// <summary>
+		/// Space on its own triggers the same request as a click, giving keyboard users a second
+		/// way to activate the link. Space with Shift, Ctrl or Alt held is ignored.
+		/// </summary>
+		private void _YouTubeSignInOutLinkLabel_PreviewKeyDown(object sender, PreviewKeyDownEventArgs args)
+		{
+			if (args.KeyCode == Keys.Space && !args.Shift && !args.Control && !args.Alt)
+			{
+				if (sender == YouTubeSignInLinkLabel)
+				{
+					raise_YouTubeSignInRequested(this, EventArgs.Empty);
+				}
+				else
+				{
+					raise_YouTubeSignOutRequested(this, EventArgs.Empty);
+				}
+			}
+		}
+
+		private void _YouTubeTitleAndDescrEditBox_KeyPress(object sender, KeyPressEventArgs args)
+		{
+			// Only keystrokes are filtered here; pasted text and text set in code can still carry
+			// angle brackets. Handled = true drops the character, and the beep tells the user why
+			// nothing appeared.
+			if (args.KeyChar == '<' || args.KeyChar == '>')
+			{
+				SystemSounds.Exclamation.Play();
+				args.Handled = true;
+			}
+		}
+
+		/// <summary>
+		/// Dispose releases the designer components before the base class. The finally block makes
+		/// sure the base still runs if that step throws.
+		/// </summary>
+		[HandleProcessCorruptedStateExceptions]
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				try
+				{
+					DisposeComponents();
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				base.Dispose(false);
+			}
+		}
+	}
+}
