@@ -21,6 +21,16 @@ namespace PPT2VideoUI
         }
 
         /// <summary>
+        /// Returns the object stored under a given name.
+        /// </summary>
+        /// <param name="resourceName">Resource name</param>
+        /// <returns>Resource object, or null when there is none with that name.</returns>
+        public static object Get(string resourceName)
+        {
+            return _resourceManager.GetObject(resourceName);
+        }
+
+        /// <summary>
         /// Returns icon object with a given name.
         /// </summary>
         /// <param name="resourceName">Resource name</param>

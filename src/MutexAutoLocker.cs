@@ -30,6 +30,16 @@ namespace PPT2VideoUI
             get { return _locked; }
         }
 
+        private void Unlock()
+        {
+            // Only a locker that took the mutex releases it, and only once.
+            if (_locked)
+            {
+                _locked = false;
+                _mutex.ReleaseMutex();
+            }
+        }
+
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing)
         {
             // Unlock runs only through Dispose(), so hold the locker in a using block.

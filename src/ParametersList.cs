@@ -64,6 +64,37 @@ namespace PPT2VideoUI
             return true;
         }
 
+        [return: MarshalAs(UnmanagedType.U1)]
+        private unsafe bool _ProcessNativeParametersList(UInt32 nativeParamsCount, NativeValue** nativeParams)
+        {
+            for (int i = 0; i < (int)nativeParamsCount; i++)
+            {
+                if (nativeParams[i] == null)
+                {
+                    return false;
+                }
+
+                // Each element is a native VARIANT.
+                object parameter;
+                try
+                {
+                    parameter = Marshal.GetObjectForNativeVariant((IntPtr)nativeParams[i]);
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
+
+                _parametersList[i] = parameter;
+                if (_typeList != null)
+                {
+                    _typeList[i] = (parameter == null) ? null : parameter.GetType();
+                }
+            }
+
+            return true;
+        }
+
         public Type[] Types
         {
             get { return _typeList; }            

@@ -196,6 +196,11 @@ namespace PPT2VideoUI
             }
         }
 
+        private void _SlideAutoAdvanceNumericUpDown_ValueChanged(object sender, EventArgs e)
+        {
+            secondsToSpendOnEachSlide = SlideAutoAdvanceNumericUpDown.Value;
+        }
+
         private void _SlideAutoAdvanceNumericUpDown_Leave(object sender, EventArgs e)
         {
             // An emptied text box keeps showing nothing while Value keeps its last number. Forcing

@@ -122,7 +122,7 @@ namespace PPT2VideoUI
             return _nativeEventHandlerSupport.SubscribeEvent(eventName);
         }
 
-        public override CreateParams CreateParams
+        protected override CreateParams CreateParams
         {
             get
             {

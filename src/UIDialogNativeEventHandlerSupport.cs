@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace PPT2VideoUI
@@ -77,7 +78,64 @@ namespace PPT2VideoUI
             }
         }
 
+        /// <summary>
+        /// Subscribes on the owner's event with given name.
+        /// </summary>
+        /// <param name="eventName">Zero-terminated name of the event, must begin from "on"</param>
+        /// <returns>True if event has been successfully subscribed on, False otherwise.</returns>
+        public unsafe bool SubscribeEvent(char* eventName)
+        {
+            String name = new String(eventName);
+            if (!name.StartsWith("on", StringComparison.Ordinal))
+            {
+                return false;
+            }
+
+            EventInfo eventInfo = m_owner.GetType().GetEvent(name.Substring(2), BindingFlags.Public | BindingFlags.Instance);
+            if (eventInfo == null)
+            {
+                return false;
+            }
+
+            EventRedirector redirector = new EventRedirector(this, name);
+            MethodInfo onEvent = typeof(EventRedirector).GetMethod("OnEvent", BindingFlags.NonPublic | BindingFlags.Instance);
+            Delegate handler = Delegate.CreateDelegate(eventInfo.EventHandlerType, redirector, onEvent, false);
+            if (handler == null)
+            {
+                return false;
+            }
+
+            eventInfo.AddEventHandler(m_owner, handler);
+            m_eventRedirectors.Add(redirector);
+            return true;
+        }
         #endregion IUIDialogNativeEventHandlerSupport interface implementation
+
+        /// <summary>
+        /// Passes an event to the native receiver, slot 0 of its virtual-method table.
+        /// </summary>
+        private unsafe void OnAnyEvent(Object sender, String eventName, EventArgs args)
+        {
+            if (m_nativeEventHandler == null)
+            {
+                return;
+            }
+
+            m_currentlyHandledEventsCount++;
+            try
+            {
+                IntPtr* virtualTable = *(IntPtr**)m_nativeEventHandler;
+                var onEvent = (delegate* unmanaged[Thiscall]<IUIDialogNativeEventHandler*, char*, void>)virtualTable[0];
+                fixed (char* name = eventName)
+                {
+                    onEvent(m_nativeEventHandler, name);
+                }
+            }
+            finally
+            {
+                m_currentlyHandledEventsCount--;
+            }
+        }
 
         private class EventRedirector
         {

@@ -38,6 +38,8 @@ namespace PPT2VideoUI
 
     internal partial class TypeBinder : Binder
     {
+        private Type[] m_types;
+
         public TypeBinder(Type[] types)
         {
             m_types = types;
