@@ -47,6 +47,24 @@ namespace PPT2VideoUI
         private int _currentStepProgress;
         private int _totalProgress;
 
+        public PublishProgressDialog()
+        {
+            this._nativeEventHandlerSupport = new UIDialogNativeEventHandlerSupport(this);
+            this._progressUpdateMutex = new Mutex();
+            // Nothing pending until CloseDialog is called.
+            this._dialogResult = -1;
+
+            try
+            {
+                this.InitializeComponent();
+            }
+            catch
+            {
+                base.Dispose(true);
+                throw;
+            }
+        }
+
         public unsafe void SetProgress(string currentStepText, int currentStepProgress, int totalProgress)
         {
             using (new MutexAutoLocker(_progressUpdateMutex))
@@ -134,6 +152,14 @@ namespace PPT2VideoUI
 
                 return createParams;
             }
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            // SetProgress posts to this handle from now on.
+            _hwnd = this.Handle;
+
+            base.OnHandleCreated(e);
         }
 
         protected override void WndProc(ref Message m)

@@ -203,6 +203,24 @@ namespace PPT2VideoUI
 
         #region Constructor
         /// <summary>
+        /// Creates the dialog.
+        /// </summary>
+        public PublishSuccessfulDialog()
+        {
+            _nativeEventHandlerSupport = new UIDialogNativeEventHandlerSupport(this);
+
+            try
+            {
+                InitializeComponent();
+            }
+            catch
+            {
+                base.Dispose(true);
+                throw;
+            }
+        }
+
+        /// <summary>
         /// Initializes shared paint settings and resources of PublishSuccessfulDialog.
         /// </summary>
         static PublishSuccessfulDialog()
@@ -570,6 +588,7 @@ namespace PPT2VideoUI
                 AutoScaleDimensions = new SizeF(6F, 13F);
                 AutoScaleMode = AutoScaleMode.Font;
                 BackColor = System.Drawing.SystemColors.ControlLightLight;
+                BackgroundImage = _backgroundImage;
                 BackgroundImageLayout = ImageLayout.Stretch;
                 CancelButton = _closeButton;
                 ClientSize = new System.Drawing.Size(317, 239);

@@ -105,6 +105,18 @@ public class PublishToFileGeneralTabPage : UserControl, IUIDialogNativeEventHand
 
     #region Methods
 
+    public PublishToFileGeneralTabPage() {
+        this._nativeEventHandlerSupport = new UIDialogNativeEventHandlerSupport(this);
+
+        try {
+            this.InitializeComponent();
+        }
+        catch {
+            base.Dispose(true);
+            throw;
+        }
+    }
+
     /// <summary>
     /// The factors of the last scaling pass are kept in _controlScaleFactors.
     /// </summary>
@@ -134,6 +146,7 @@ public class PublishToFileGeneralTabPage : UserControl, IUIDialogNativeEventHand
 
         this.LocalFileVideoProfileLabel = new Label();
         this.forbiddenCharsToolTip = new ToolTip(this.components);
+        this.playbackOptions = new PlaybackOptionsControl();
         this.SlideRangeGroupBox.SuspendLayout();
         this.SuspendLayout();
 
@@ -222,6 +235,11 @@ public class PublishToFileGeneralTabPage : UserControl, IUIDialogNativeEventHand
         this.LocalFileVideoProfileLabel.TabIndex = 15;
         this.LocalFileVideoProfileLabel.Text = "Video profile:";
 
+        this.playbackOptions.Location = new Point(220, 107);
+        this.playbackOptions.Name = "playbackOptions";
+        this.playbackOptions.Size = new Size(348, 73);
+        this.playbackOptions.TabIndex = 70;
+
         this.forbiddenCharsToolTip.AutomaticDelay = 100;
         this.forbiddenCharsToolTip.IsBalloon = true;
 
@@ -229,6 +247,7 @@ public class PublishToFileGeneralTabPage : UserControl, IUIDialogNativeEventHand
         this.AutoScaleMode = AutoScaleMode.Font;
         this.BackColor = Color.Transparent;
         this.Controls.Add(this.SlideRangeGroupBox);
+        this.Controls.Add(this.playbackOptions);
         this.Controls.Add(this.LocalFileBrowseButton);
         this.Controls.Add(this.LocalFileFolderLabel);
         this.Controls.Add(this.LocalFileFolderTextBox);

@@ -69,6 +69,19 @@ namespace PPT2VideoUI
 
 		private Container components;
 
+		public PublishToYouTubeGeneralTabPage()
+		{
+			try
+			{
+				InitializeComponent();
+			}
+			catch
+			{
+				base.Dispose(true);
+				throw;
+			}
+		}
+
 		public event EventHandler YouTubeSignInRequested
 		{
 			// The accessors lock the instance so that concurrent add and remove calls cannot lose
@@ -187,6 +200,7 @@ namespace PPT2VideoUI
 			YouTubeAccountPictureBox = new PictureBox();
 			YouTubeAccountPanel = new Panel();
 			YouTubeSignOutLinkLabel = new LinkLabel();
+			playbackOptions = new PlaybackOptionsControl();
 			SlideRangeGroupBox.SuspendLayout();
 			YouTubeVideoInfoGroupBox.SuspendLayout();
 			((ISupportInitialize)YouTubeAccountPictureBox).BeginInit();
@@ -403,6 +417,12 @@ namespace PPT2VideoUI
 			YouTubeSignOutLinkLabel.Visible = false;
 			YouTubeSignOutLinkLabel.LinkClicked += _YouTubeSignInOutLinkLabel_LinkClicked;
 			YouTubeSignOutLinkLabel.PreviewKeyDown += _YouTubeSignInOutLinkLabel_PreviewKeyDown;
+			Point location23 = new Point(220, 287);
+			playbackOptions.Location = location23;
+			playbackOptions.Name = "playbackOptions";
+			Size size24 = new Size(348, 73);
+			playbackOptions.Size = size24;
+			playbackOptions.TabIndex = 70;
 			SizeF autoScaleDimensions = new SizeF(6f, 13f);
 			AutoScaleDimensions = autoScaleDimensions;
 			base.AutoScaleMode = AutoScaleMode.Font;
@@ -411,6 +431,7 @@ namespace PPT2VideoUI
 			base.Controls.Add(YouTubeSignInLinkLabel);
 			base.Controls.Add(YouTubeAccountLabel);
 			base.Controls.Add(SlideRangeGroupBox);
+			base.Controls.Add(playbackOptions);
 			base.Controls.Add(YouTubeVideoInfoGroupBox);
 			base.Controls.Add(YouTubeVideoProfileConfigureButton);
 			base.Controls.Add(YouTubeVideoProfileComboBox);

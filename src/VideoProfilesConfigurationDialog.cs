@@ -497,6 +497,8 @@ namespace PPT2VideoUI
             {
                 this._ForceWidthOrHeightControlRepaint((NumericUpDown)sender);
             }
+
+            raise_ControlLostFocus(sender, e);
         }
 
         private void _ForceWidthOrHeightControlRepaint(NumericUpDown control)
