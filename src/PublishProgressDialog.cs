@@ -166,7 +166,10 @@ namespace PPT2VideoUI
         {
             if (m.Msg == 1024)
             {
-                _SetProgressDirectly(_currentStepText, _currentStepProgress, _totalProgress);
+                using (new MutexAutoLocker(_progressUpdateMutex))
+                {
+                    _SetProgressDirectly(_currentStepText, _currentStepProgress, _totalProgress);
+                }
             }
 
             // Exchanging in -1 consumes a pending result exactly once. It is checked on every

@@ -480,11 +480,10 @@ namespace PPT2VideoUI
 		/// </summary>
 		private void _YouTubeAccountNameLabel_TextChanged(object sender, EventArgs e)
 		{
-			// The Graphics object from CreateGraphics is never disposed in this method.
-			Graphics graphics = YouTubeAccountNameLabel.CreateGraphics();
+			using Graphics graphics = YouTubeAccountNameLabel.CreateGraphics();
 			graphics.PageUnit = GraphicsUnit.Pixel;
 			SizeF layoutArea = new SizeF(YouTubeAccountNameLabel.Width - 4, YouTubeAccountNameLabel.Height);
-			StringFormat genericTypographic = StringFormat.GenericTypographic;
+			using StringFormat genericTypographic = StringFormat.GenericTypographic;
 			genericTypographic.Trimming = StringTrimming.EllipsisCharacter;
 			SizeF sizeF = graphics.MeasureString(YouTubeAccountNameLabel.Text, YouTubeAccountNameLabel.Font, layoutArea, genericTypographic);
 			int textWidth = (int)sizeF.Width;
