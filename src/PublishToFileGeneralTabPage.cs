@@ -39,17 +39,11 @@ public class PublishToFileGeneralTabPage : UserControl, IUIDialogNativeEventHand
     #region Public Fields
 
 
-        //<< [PROPERTIES_BEGIN] LocalFileBrowseButton //>>
         public System.Windows.Forms.Button LocalFileBrowseButton;
-        //<< [PROPERTIES_END] LocalFileBrowseButton //>>
 
-        //<< [PROPERTIES_BEGIN] LocalFileFolderTextBox //>>
         public System.Windows.Forms.TextBox LocalFileFolderTextBox;
-        //<< [PROPERTIES_END] LocalFileFolderTextBox //>>
 
-        //<< [PROPERTIES_BEGIN] LocalFileNameTextBox //>>
         public System.Windows.Forms.TextBox LocalFileNameTextBox;
-        //<< [PROPERTIES_END] LocalFileNameTextBox //>>
 
     #endregion
 
