@@ -160,10 +160,9 @@ namespace PPT2VideoUI
 
 		private void DisposeComponents()
 		{
-			Container container = components;
-			if (container != null)
+			if (components != null)
 			{
-				container.Dispose();
+				components.Dispose();
 			}
 		}
 
@@ -433,14 +432,12 @@ namespace PPT2VideoUI
 			SizeF layoutArea = new SizeF(YouTubeAccountNameLabel.Width - 4, YouTubeAccountNameLabel.Height);
 			using StringFormat genericTypographic = StringFormat.GenericTypographic;
 			genericTypographic.Trimming = StringTrimming.EllipsisCharacter;
-			SizeF sizeF = graphics.MeasureString(YouTubeAccountNameLabel.Text, YouTubeAccountNameLabel.Font, layoutArea, genericTypographic);
-			int textWidth = (int)sizeF.Width;
+			SizeF textSize = graphics.MeasureString(YouTubeAccountNameLabel.Text, YouTubeAccountNameLabel.Font, layoutArea, genericTypographic);
+			int textWidth = (int)textSize.Width;
 			// The link sits 24 pixels past the measured text. For example, a name measuring 120
 			// pixels puts the link 144 pixels right of the label's left edge, on the same row.
-			Point offset = new Point(textWidth + 24, 0);
 			Point location = YouTubeAccountNameLabel.Location;
-			location.X += offset.X;
-			location.Y += offset.Y;
+			location.X += textWidth + 24;
 			YouTubeSignOutLinkLabel.Location = location;
 		}
 
