@@ -127,34 +127,34 @@ namespace PPT2VideoUI
 		}
 
 		[SpecialName]
-		protected void raise_YouTubeSignInRequested(object value0, EventArgs value1)
+		protected void raise_YouTubeSignInRequested(object sender, EventArgs args)
 		{
 			// Copies the delegate to a local first, so a handler removed on another thread between
 			// the check and the call cannot cause a null call.
 			EventHandler eventHandler = youTubeSignInRequestedHandler;
 			if (eventHandler != null)
 			{
-				eventHandler(value0, value1);
+				eventHandler(sender, args);
 			}
 		}
 
 		[SpecialName]
-		protected void raise_YouTubeSignOutRequested(object value0, EventArgs value1)
+		protected void raise_YouTubeSignOutRequested(object sender, EventArgs args)
 		{
 			EventHandler eventHandler = youTubeSignOutRequestedHandler;
 			if (eventHandler != null)
 			{
-				eventHandler(value0, value1);
+				eventHandler(sender, args);
 			}
 		}
 
 		[SpecialName]
-		protected void raise_VideoProfilesConfigurationRequest(object value0, EventArgs value1)
+		protected void raise_VideoProfilesConfigurationRequest(object sender, EventArgs args)
 		{
 			EventHandler eventHandler = videoProfilesConfigurationRequestHandler;
 			if (eventHandler != null)
 			{
-				eventHandler(value0, value1);
+				eventHandler(sender, args);
 			}
 		}
 

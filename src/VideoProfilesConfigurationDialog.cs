@@ -87,7 +87,7 @@ namespace PPT2VideoUI
         }
 
         public event System.EventHandler CurrentProfileChanged;
-        protected void raise_CurrentProfileChanged(object value0, System.EventArgs value1)
+        protected void raise_CurrentProfileChanged(object sender, System.EventArgs args)
         {
             // Copying the handler to a local first means an unsubscribe on another thread cannot
             // null it between the check and the call. The other raise_ methods follow the same
@@ -95,47 +95,47 @@ namespace PPT2VideoUI
             var handler_CurrentProfileChanged = CurrentProfileChanged;
             if (handler_CurrentProfileChanged != null)
             {
-                handler_CurrentProfileChanged(value0, value1);
+                handler_CurrentProfileChanged(sender, args);
             }
         }
 
         public event System.EventHandler SaveCurrentProfileRequest;
-        protected void raise_SaveCurrentProfileRequest(object value0, System.EventArgs value1)
+        protected void raise_SaveCurrentProfileRequest(object sender, System.EventArgs args)
         {
             var handler_SaveCurrentProfileRequest = SaveCurrentProfileRequest;
             if (handler_SaveCurrentProfileRequest != null)
             {
-                handler_SaveCurrentProfileRequest(value0, value1);
+                handler_SaveCurrentProfileRequest(sender, args);
             }
         }
 
         public event System.EventHandler RemoveCurrentProfileRequest;
-        protected void raise_RemoveCurrentProfileRequest(object value0, System.EventArgs value1)
+        protected void raise_RemoveCurrentProfileRequest(object sender, System.EventArgs args)
         {
             var handler_RemoveCurrentProfileRequest = RemoveCurrentProfileRequest;
             if (handler_RemoveCurrentProfileRequest != null)
             {
-                handler_RemoveCurrentProfileRequest(value0, value1);
+                handler_RemoveCurrentProfileRequest(sender, args);
             }
         }
 
         public event System.EventHandler CurrentProfileSettingsChanged;
-        protected void raise_CurrentProfileSettingsChanged(object value0, System.EventArgs value1)
+        protected void raise_CurrentProfileSettingsChanged(object sender, System.EventArgs args)
         {
             var handler_CurrentProfileSettingsChanged = CurrentProfileSettingsChanged;
             if (handler_CurrentProfileSettingsChanged != null)
             {
-                handler_CurrentProfileSettingsChanged(value0, value1);
+                handler_CurrentProfileSettingsChanged(sender, args);
             }
         }
 
         public event System.EventHandler ControlLostFocus;
-        protected void raise_ControlLostFocus(object value0, System.EventArgs value1)
+        protected void raise_ControlLostFocus(object sender, System.EventArgs args)
         {
             var handler_ControlLostFocus = ControlLostFocus;
             if (handler_ControlLostFocus != null)
             {
-                handler_ControlLostFocus(value0, value1);
+                handler_ControlLostFocus(sender, args);
             }
         }
 

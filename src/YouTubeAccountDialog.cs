@@ -71,23 +71,23 @@ namespace PPT2VideoUI
         }
 
         [SpecialName]
-        protected void raise_AccountCreationRequested(object value0, EventArgs value1)
+        protected void raise_AccountCreationRequested(object sender, EventArgs args)
         {
             // Copied to a local so that a handler removed between the null check and the call
             // cannot cause a NullReferenceException. With no subscribers the click is ignored.
             var handler = this.AccountCreationRequested;
 
             if (handler != null)
-                handler(value0, value1);
+                handler(sender, args);
         }
 
         [SpecialName]
-        protected void raise_PasswordRecoveryRequested(object value0, EventArgs value1)
+        protected void raise_PasswordRecoveryRequested(object sender, EventArgs args)
         {
             var handler = this.PasswordRecoveryRequested;
 
             if (handler != null)
-                handler(value0, value1);
+                handler(sender, args);
         }
 
         public virtual unsafe IUIDialogNativeEventHandler* NativeEventHandler
