@@ -115,8 +115,8 @@ namespace PPT2VideoUI
         private static Bitmap _openInBrowserImage;
         private static Bitmap _saveOnComputerImage;
         private static Bitmap _backgroundImage;
-        private static Bitmap _buttonNormalImage;
-        private static Bitmap _buttonHotImage;
+        private static Bitmap _buttonHoveredImage;
+        private static Bitmap _buttonClickedImage;
 
         /// <summary>
         /// Offsets in here are in unscaled dialog pixels. A null AuxText means that button has no
@@ -250,8 +250,8 @@ namespace PPT2VideoUI
             // The hovered and clicked backgrounds are drawn stretched over the whole panel. The
             // normal state draws no background at all.
             _backgroundImage     = EmbeddedResources.GetBitmap("PublishSuccessfulBackground");
-            _buttonNormalImage = EmbeddedResources.GetBitmap("PublishSuccessButtonHovered");
-            _buttonHotImage = EmbeddedResources.GetBitmap("PublishSuccessButtonClicked");
+            _buttonHoveredImage = EmbeddedResources.GetBitmap("PublishSuccessButtonHovered");
+            _buttonClickedImage = EmbeddedResources.GetBitmap("PublishSuccessButtonClicked");
 
             // Button paint parameters. Indexes of this array are defined by ButtonID struct.
             _buttonsPaintParameters = new ButtonPaintParameters[ButtonID.MaxID + 1];
@@ -310,11 +310,11 @@ namespace PPT2VideoUI
             // so the transparent panel shows the dialog behind it.
             if (state == ButtonState.Hot)
             {
-                graphics.DrawImage(_buttonNormalImage, panelRectangle);
+                graphics.DrawImage(_buttonHoveredImage, panelRectangle);
             }
             else if (state == ButtonState.Pressed)
             {
-                graphics.DrawImage(_buttonHotImage, panelRectangle);
+                graphics.DrawImage(_buttonClickedImage, panelRectangle);
             }
 
             #region Paint colored image 
