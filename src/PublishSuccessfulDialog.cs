@@ -258,11 +258,11 @@ namespace PPT2VideoUI
 
             // Image at (5,3); main text at (41,1) with the auxiliary line below it at (41,16). At
             // a 1.25 scale the auxiliary line lands at (51.25, 20).
-            _buttonsPaintParameters[0] = new ButtonPaintParameters(_openInBrowserImage, 5, 3, "View on YouTube", 41, 1, "using default web browser", 41, 16);
+            _buttonsPaintParameters[ButtonID.YouTubeFirst] = new ButtonPaintParameters(_openInBrowserImage, 5, 3, "View on YouTube", 41, 1, "using default web browser", 41, 16);
 
             // With no auxiliary text, the main text is lowered to Y = 8 so it sits roughly
             // centered in the 34-pixel panel.
-            _buttonsPaintParameters[1] = new ButtonPaintParameters(_saveOnComputerImage, 5, 5, "Save on computer", 42, 8, null, 0, 0);
+            _buttonsPaintParameters[ButtonID.YouTubeSecond] = new ButtonPaintParameters(_saveOnComputerImage, 5, 5, "Save on computer", 42, 8, null, 0, 0);
         }
         #endregion Constructor
 
