@@ -328,11 +328,11 @@ namespace PPT2VideoUI
 
                 // Offsets and sizes are multiplied by the current scale factors. At 1.5 the image
                 // offset of 5 becomes 7.5.
-                float imageX = (float)(controlScaleWidth * parameters.ImageX);
-                float imageY = (float)(controlScaleHeight * parameters.ImageY);
+                float imageX = controlScaleWidth * parameters.ImageX;
+                float imageY = controlScaleHeight * parameters.ImageY;
 
-                float imageWidth = (float)(controlScaleWidth * image.Width);
-                float imageHeight = (float)(controlScaleHeight * image.Height);
+                float imageWidth = controlScaleWidth * image.Width;
+                float imageHeight = controlScaleHeight * image.Height;
 
                 graphics.DrawImage(image, imageX, imageY, imageWidth, imageHeight);
             }
@@ -348,8 +348,8 @@ namespace PPT2VideoUI
                 {
                     // Main text
                     {
-                        float mainTextOffsetX = (float)(controlScaleWidth * parameters.MainTextX);
-                        float mainTextOffsetY = (float)(controlScaleHeight * parameters.MainTextY);
+                        float mainTextOffsetX = controlScaleWidth * parameters.MainTextX;
+                        float mainTextOffsetY = controlScaleHeight * parameters.MainTextY;
 
                         mainTextBrush = new SolidBrush(_buttonMainTextColor);
 
@@ -359,8 +359,8 @@ namespace PPT2VideoUI
                     // Auxiliary text
                     if (parameters.AuxText != null)
                     {
-                        float auxTextOffsetX = (float)(controlScaleWidth * parameters.AuxTextX);
-                        float auxTextOffsetY = (float)(controlScaleHeight * parameters.AuxTextY);
+                        float auxTextOffsetX = controlScaleWidth * parameters.AuxTextX;
+                        float auxTextOffsetY = controlScaleHeight * parameters.AuxTextY;
 
                         auxTextBrush = new SolidBrush(_buttonAuxTextColor);
 
@@ -387,8 +387,6 @@ namespace PPT2VideoUI
         private void _button_MouseEnter(Object sender, EventArgs args)
         {
             // Redraw corresponding button (normal state will be automatically replaced with hovered state).
-
-            Panel hoveredButtonPanel = (sender == _1stButtonPanel) ? _1stButtonPanel : _2ndButtonPanel;
             {
                 // The hovered flag changes and the panel repaints only on a real transition, so
                 // duplicate enter events cause no extra redraw.
@@ -397,7 +395,7 @@ namespace PPT2VideoUI
                     if (_1stButtonHovered == false)
                     {
                         _1stButtonHovered = true;
-                        hoveredButtonPanel.Refresh();
+                        _1stButtonPanel.Refresh();
                     }
                 }
                 else
@@ -417,23 +415,19 @@ namespace PPT2VideoUI
         private void _button_MouseLeave(Object sender, EventArgs args)
         {
             // Redraw corresponding button (hovered state will be automatically replaced with normal state).
-
-            Panel hoveredButtonPanel = (sender == _1stButtonPanel) ? _1stButtonPanel : _2ndButtonPanel;
             {
-                const bool flag = true;
-
                 // Any sender other than the first panel is treated as the second one.
                 if (sender == _1stButtonPanel)
                 {
-                    if (_1stButtonHovered == flag)
+                    if (_1stButtonHovered)
                     {
                         _1stButtonHovered = false;
-                        hoveredButtonPanel.Refresh();
+                        _1stButtonPanel.Refresh();
                     }
                 }
                 else
                 {
-                    if (_2ndButtonHovered == flag)
+                    if (_2ndButtonHovered)
                     {
                         _2ndButtonHovered = false;
                         _2ndButtonPanel.Refresh();
@@ -471,8 +465,6 @@ namespace PPT2VideoUI
         /// </summary>
         private void _button_Paint(Object sender, PaintEventArgs args)
         {
-            const bool flag = true;
-
             ButtonState hoverState;
             ValueType paintParameters;
             bool buttonHovered = (sender == _1stButtonPanel) ? _1stButtonHovered : _2ndButtonHovered;
@@ -481,10 +473,10 @@ namespace PPT2VideoUI
             hoverState = ButtonState.Normal;
             // The pressed state counts only while the panel is hovered. A press dragged off the
             // panel paints as Normal.
-            if (buttonHovered == flag)
+            if (buttonHovered)
             {
                 hoverState = ButtonState.Hot;
-                if (_hoveredButtonClicked == flag)
+                if (_hoveredButtonClicked)
                 {
                     hoverState = ButtonState.Pressed;
                 }
