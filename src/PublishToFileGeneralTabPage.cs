@@ -323,10 +323,9 @@ public class PublishToFileGeneralTabPage : UserControl, IUIDialogNativeEventHand
     }
 
     private void LocalFileNameTextBox_KeyPress(object sender, KeyPressEventArgs e) {
-        // GetLowerBound(0) is 0 for this array, so the right side is -1, the value Array.IndexOf
-        // returns when the key is absent; any match sets Handled so the character never reaches
-        // the box.
-        if (Array.IndexOf(_invalidFileNameChars, e.KeyChar) != _invalidFileNameChars.GetLowerBound(0) - 1) {
+        // Array.IndexOf returns -1 when the key is absent; any match sets Handled so the character
+        // never reaches the box.
+        if (Array.IndexOf(_invalidFileNameChars, e.KeyChar) != -1) {
             e.Handled = true;
             this._ShowToolTip();
         }
