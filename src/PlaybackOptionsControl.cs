@@ -33,11 +33,10 @@ namespace PPT2VideoUI
                 // Place "seconds" textbox after localized label. This aligns in a nice manner irrespective
                 // of a particular language and it's words order.
                 var location = SlideAutoAdvanceNumericUpDown.Location;
-                var offset = _autoPlayOnClickAnimLabel.Location;
                 // Put the up/down box right after the label's right edge so the layout holds for
                 // any translated label length. With the designer values the new X is 162 + 8 =
                 // 170. The label is AutoSize, so its width follows the text.
-                location.X = _autoPlayOnClickAnimLabel.Size.Width + offset.X;
+                location.X = _autoPlayOnClickAnimLabel.Size.Width + _autoPlayOnClickAnimLabel.Location.X;
                 SlideAutoAdvanceNumericUpDown.Location = location;
 
                 // Take the starting value from the control (the designer sets 5), so the field

@@ -159,9 +159,7 @@ namespace PPT2VideoUI
         /// </summary>
         private void ProfileNameTextBox_TextChanged(object sender, System.EventArgs e)
         {
-            var okEnabled = this.ProfileNameTextBox.TextLength > 0;
-
-            this.ButtonOK.Enabled = okEnabled;
+            this.ButtonOK.Enabled = this.ProfileNameTextBox.TextLength > 0;
         }
     }
 }
