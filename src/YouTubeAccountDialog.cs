@@ -146,7 +146,7 @@ namespace PPT2VideoUI
             this._cancelButton.Text = "Cancel";
             this._cancelButton.UseVisualStyleBackColor = true;
             // 
-            // _emailTextBox
+            // EmailTextBox
             // 
             this.EmailTextBox.Location = new System.Drawing.Point(66, 15);
             this.EmailTextBox.MaxLength = 256;
@@ -154,7 +154,7 @@ namespace PPT2VideoUI
             this.EmailTextBox.Size = new System.Drawing.Size(305, 20);
             this.EmailTextBox.TabIndex = 10;
             // 
-            // _emailLabel
+            // EmailLabel
             // 
             this.EmailLabel.AutoSize = true;
             this.EmailLabel.Location = new System.Drawing.Point(28, 18);
@@ -163,7 +163,7 @@ namespace PPT2VideoUI
             this.EmailLabel.TabIndex = 3;
             this.EmailLabel.Text = "Email:";
             // 
-            // _passwordLabel
+            // PasswordLabel
             // 
             this.PasswordLabel.AutoSize = true;
             this.PasswordLabel.Location = new System.Drawing.Point(7, 72);
@@ -172,7 +172,7 @@ namespace PPT2VideoUI
             this.PasswordLabel.TabIndex = 4;
             this.PasswordLabel.Text = "Password:";
             // 
-            // _passwordTextBox
+            // PasswordTextBox
             // 
             this.PasswordTextBox.Location = new System.Drawing.Point(66, 69);
             this.PasswordTextBox.MaxLength = 128;
@@ -181,7 +181,7 @@ namespace PPT2VideoUI
             this.PasswordTextBox.Size = new System.Drawing.Size(305, 20);
             this.PasswordTextBox.TabIndex = 30;
             // 
-            // _savePasswordCheckBox
+            // SavePasswordCheckBox
             // 
             this.SavePasswordCheckBox.AutoSize = true;
             this.SavePasswordCheckBox.Location = new System.Drawing.Point(66, 96);
@@ -191,7 +191,7 @@ namespace PPT2VideoUI
             this.SavePasswordCheckBox.Text = "Save password";
             this.SavePasswordCheckBox.UseVisualStyleBackColor = true;
             // 
-            // _createNewAccountLinkLabel
+            // CreateNewAccountLinkLabel
             // 
             this.CreateNewAccountLinkLabel.AutoSize = true;
             this.CreateNewAccountLinkLabel.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
@@ -205,7 +205,7 @@ namespace PPT2VideoUI
             this.CreateNewAccountLinkLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.CreateNewAccountLinkLabel.Click += new System.EventHandler(this._createNewAccountLinkLabel_Click);
             // 
-            // _forgotPasswordLinkLabel
+            // ForgotPasswordLinkLabel
             // 
             this.ForgotPasswordLinkLabel.AutoSize = true;
             this.ForgotPasswordLinkLabel.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
