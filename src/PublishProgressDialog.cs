@@ -86,7 +86,7 @@ namespace PPT2VideoUI
                 // Posting does not wait for the window thread, so the mutex is never held across a
                 // UI round trip. If several posts arrive before one is handled, each shows the
                 // latest stored values.
-                Module1.PostMessageW((HWND__*)_hwnd.ToPointer(), 1024u, 0, 0);
+                WindowMessages.PostMessageW((HWND__*)_hwnd.ToPointer(), 1024u, 0, 0);
 
             }
         }

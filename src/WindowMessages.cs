@@ -4,7 +4,7 @@ using System.Windows.Forms;
 /// <summary>
 /// Window-message helpers that the dialogs call in place of user32.
 /// </summary>
-internal static class Module1
+internal static class WindowMessages
 {
     /// <summary>
     /// Queues a message for the window with the given handle and returns at once. The message
