@@ -74,7 +74,7 @@ namespace PPT2VideoUI
             {
                 // A count rather than a flag, so nested events keep this true until the outermost
                 // one finishes.
-                return (m_currentlyHandledEventsCount == 0) ? false : true;
+                return m_currentlyHandledEventsCount != 0;
             }
         }
 
